@@ -1,4 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
 using System.Iec61131Lib;
 using Eclr;
 /******************************************************************/
@@ -89,8 +93,8 @@ namespace RenbeTo
 
     
     /// <summary>
-    /// Process has no body here, so the fields hold only what the caller stores in them or their
-    /// defaults.
+    /// While ex is TRUE, Process reports one change a cycle in the directory pOp: name in pNMod,
+    /// sz, rs 1 new, 2 changed, 4 deleted, and dn; eId 1 when there is no such directory.
     /// </summary>
     [NativeAttribute]
     public class FileNotify
@@ -107,6 +111,9 @@ namespace RenbeTo
         public Boolean dn;
         #endregion
 
+        private Dictionary<string, (long, DateTime)> known;
+        private IntPtr nm;
+
         /*--------------------------------------------------------------------------*/
         // Constructor
         public FileNotify()
@@ -117,15 +124,39 @@ namespace RenbeTo
         // Destructor
         ~FileNotify()
         {
-
+            Marshal.FreeCoTaskMem(nm);
         }
 
         /*--------------------------------------------------------------------------*/
         // Public method
         // Implementation
-        public void Process()
+        public unsafe void Process()
         {
-
+            pNMod = pNm;
+            dn = false;
+            string dir = Marshal.PtrToStringUTF8((IntPtr)pOp);
+            er = ex && !Directory.Exists(dir);
+            eId = (ushort)(er ? 1 : 0);
+            if (!ex || er)
+            {
+                known = null;
+                return;
+            }
+            var now = new DirectoryInfo(dir).GetFiles().ToDictionary(f => f.Name, f => (f.Length, f.LastWriteTimeUtc));
+            if (known == null)
+            {
+                known = now;
+                return;
+            }
+            string k = now.Keys.FirstOrDefault(n => !known.TryGetValue(n, out var v) || v != now[n])
+                ?? known.Keys.FirstOrDefault(n => !now.ContainsKey(n));
+            if (k == null) return;
+            rs = now.TryGetValue(k, out var f) ? known.ContainsKey(k) ? 2u : 1u : 4u;
+            sz = (uint)f.Item1;
+            if (rs == 4) known.Remove(k); else known[k] = f;
+            Marshal.FreeCoTaskMem(nm);
+            pNMod = (byte*)(nm = Marshal.StringToCoTaskMemUTF8(k));
+            dn = true;
         }
     }
 }
